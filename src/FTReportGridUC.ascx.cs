@@ -33,6 +33,10 @@ public class FTReportGridUC : UserControl
         set { ReportGrid.BorderWidth = Unit.Pixel(value); }
     }
     public string EmailSubject { get; set; }
+    public string Message
+    {
+        set { lblMessage.Text = value; }
+    }
 
     public void BindReportGrid(DataTable dtReport)
     {

@@ -87,17 +87,22 @@ public class LimitsSet : FT.BasePage, System.Web.SessionState.IRequiresSessionSt
             // from this request rather than earlier data.
             string blnStatus = Reports.GenerateRMSQSRequest(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.UserCode, objUser.GroupCode,
                                             1, objUser.UserInfo.RMSMsmqpath, objUser.ManagerVersion, "");
-            // The data set is read only when the request reports "Y". Otherwise this method
-            // returns null.
+            // The data set is read only when the request reports "Y". Any other status, like any
+            // error here, is logged, shown to the user and thrown on to the caller.
             if (blnStatus == "Y")
             {
                 dsLimitSet = Reports.GetLimitsSet(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.ExchangesAllowed, objUser.UserCode, objUser.ManagerVersion);
+            }
+            else
+            {
+                throw new Exception("The RMS answered the limits request with status " + blnStatus);
             }
         }
         catch (Exception ex)
         {
             ErrorLog.WriteLog("LimitsSet.aspx", "BindLimitsSet", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
-
+            FTReportGridUC2.Message = "The limits could not be fetched from the RMS.";
+            throw;
 
         }
         return dsLimitSet;
@@ -211,9 +216,8 @@ public class LimitsSet : FT.BasePage, System.Web.SessionState.IRequiresSessionSt
                 FillCell(15, Convert.ToDouble(e.Row.Cells[15].Text.Trim()), e);
                 FillCellQty(16, Convert.ToDouble(e.Row.Cells[16].Text.Trim()), e);
                 FillCellQty(17, Convert.ToDouble(e.Row.Cells[17].Text.Trim()), e);
-                // Cell 18 is formatted only when the row has exactly 19 cells. With any other cell
-                // count, that column keeps its raw text.
-                if (e.Row.Cells.Count == 19)
+                // Cell 18 is formatted whenever the row has it: 19 cells, or 27 for the versions below.
+                if (e.Row.Cells.Count >= 19)
                 {
                     FillCell(18, Convert.ToDouble(e.Row.Cells[18].Text.Trim()), e);
                 }
