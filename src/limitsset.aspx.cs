@@ -85,17 +85,17 @@ public class LimitsSet : FT.BasePage, System.Web.SessionState.IRequiresSessionSt
             }
             // The snapshot request is issued before the read, so GetLimitsSet returns limits built
             // from this request rather than earlier data.
-            string blnStatus = Reports.GenerateRMSQSRequest(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.UserCode, objUser.GroupCode,
+            string strStatus = Reports.GenerateRMSQSRequest(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.UserCode, objUser.GroupCode,
                                             1, objUser.UserInfo.RMSMsmqpath, objUser.ManagerVersion, "");
             // The data set is read only when the request reports "Y". Any other status, like any
             // error here, is logged, shown to the user and thrown on to the caller.
-            if (blnStatus == "Y")
+            if (strStatus == "Y")
             {
                 dsLimitSet = Reports.GetLimitsSet(objUser.UserInfo.OMConString, objUser.UserId, objUser.GroupId, objUser.ExchangesAllowed, objUser.UserCode, objUser.ManagerVersion);
             }
             else
             {
-                throw new Exception("The RMS answered the limits request with status " + blnStatus);
+                throw new Exception("The RMS answered the limits request with status " + strStatus);
             }
         }
         catch (Exception ex)
